@@ -96,7 +96,6 @@ namespace test_SortNumber_Console
 
             Console.WriteLine("\n\nPress any key to restart program :");
             Console.ReadKey();
-            Restart();
             }
 
         catch (Exception exc)
@@ -105,13 +104,12 @@ namespace test_SortNumber_Console
             Console.WriteLine(exc.Message);
             Console.WriteLine("Press any key to restart program.");
             Console.ReadKey();
-            Restart();
             }
         }
 
         /// <summary>
-        /// Restart and Start call each other and never return, so every new session adds stack
-        /// frames.
+        /// Main calls Restart in a loop and each session returns from Start, so the stack does not
+        /// grow from one session to the next.
         /// </summary>
         private static void Restart()
         {
@@ -128,7 +126,8 @@ namespace test_SortNumber_Console
             Console.WriteLine("\nProgrammer : F.Wellaria");
             Console.WriteLine("\nDate : Autumn 1393\n\nPress any key to start :");
             Console.ReadKey();
-            Restart();
+            while (true)
+                Restart();
         }
     }
 

@@ -104,5 +104,13 @@ namespace test_SortNumber_Console.Tests
             Expect("Insert quantity of numbers that you want to insert :");
             Assert.Equal(new[] { "9", "5", "-2" }, Sort("d"));
         }
+
+        [Fact]
+        public void Restart_AfterManyBadCountsStillSorts()
+        {
+            OpenSession();
+            Type(string.Concat(Enumerable.Repeat("abc\nx", 2000)));
+            Assert.Equal(new[] { "9", "5", "-2" }, Sort("d"));
+        }
     }
 }
