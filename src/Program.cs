@@ -65,7 +65,7 @@ namespace test_SortNumber_Console
             // line; a negative count makes the array constructor throw. Each lands in the catch
             // below, which restarts the session. A count of zero gives an empty array, so nothing
             // is read or printed.
-            number = new int[(short)Convert.ToInt16(Console.ReadLine())];
+            number = new int[Convert.ToInt16(Console.ReadLine())];
 
             Console.WriteLine("\nAfter insert each number press 'Enter'.");
 
@@ -75,7 +75,7 @@ namespace test_SortNumber_Console
             Console.WriteLine("\nType 'A' for Ascending sort :\nType 'D' for Descending sort :");
             // ReadLine returns null at end of input, so ToLower throws and the catch restarts the
             // session.
-            switch ((Console.ReadLine()).ToLower().ToString())
+            switch (Console.ReadLine().ToLower())
                 {
                 case "a":
                     Ascending();
