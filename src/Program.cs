@@ -19,7 +19,7 @@ namespace test_SortNumber_Console
 
         private static void Descending()
         {
-            int flag = 0;
+            int swaps = 0;
 
             // Exchange sort: after pass i, position i holds the largest of the remaining values.
             // Example: {3,1,2} becomes {3,2,1}.
@@ -30,7 +30,7 @@ namespace test_SortNumber_Console
                     if (number[i] < number[j])
                     {
                         Swap(i, j);
-                        flag++;
+                        swaps++;
                     }
                 }
             }
@@ -38,7 +38,7 @@ namespace test_SortNumber_Console
 
         private static void Ascending()
         {
-            int flag = 0;
+            int swaps = 0;
 
             // After pass i, position i holds the smallest of the remaining values, so n elements
             // take n(n-1)/2 comparisons.
@@ -49,7 +49,7 @@ namespace test_SortNumber_Console
                     if (number[i] > number[j])
                     {
                         Swap(i, j);
-                        flag++;
+                        swaps++;
                     }
                 }
             }
